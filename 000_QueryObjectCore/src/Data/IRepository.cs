@@ -1,0 +1,6 @@
+namespace QueryObject.Core.Data
+{
+    public interface IRepository<T> where T : Entity
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QueryObject.Core.Data.Query
+{
+    public interface IQuery
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace QueryObject.Core.Data.Query
+{
+    public interface IQueryFactory
+    {
+        TQuery CreateQuery<TQuery>() where TQuery : IQuery;
+    }
+}

@@ -1,0 +1,7 @@
+namespace QueryObject.Core.Data.Query
+{
+    public interface IQuery<TResult> : IQuery
+    {
+        TResult Execute();
+    }
+}

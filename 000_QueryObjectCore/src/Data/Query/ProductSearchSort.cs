@@ -1,0 +1,8 @@
+namespace QueryObject.Core.Data.Query
+{
+    public enum ProductSearchSort
+    {
+        Name,
+        UnitPrice
+    }
+}

@@ -1,0 +1,6 @@
+namespace QueryObject.Core.Data.Imp.Query
+{
+    public interface ICmdQuery
+    {
+    }
+}
