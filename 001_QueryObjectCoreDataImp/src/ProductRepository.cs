@@ -37,13 +37,5 @@ namespace QueryObject.Core.Data.Imp
                 }
             );
         }
-
-        private static void AddParameter(IDbCommand cmd, string name, object value)
-        {
-            IDbDataParameter param = cmd.CreateParameter();
-            param.ParameterName = name;
-            param.Value = value;
-            cmd.Parameters.Add(param);
-        }
     }
 }

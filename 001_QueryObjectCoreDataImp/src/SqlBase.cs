@@ -45,5 +45,13 @@ namespace QueryObject.Core.Data.Imp
             // The false result is discarded; it only lets the action reuse the generic path.
             Transact(function);
         }
+
+        protected static void AddParameter(IDbCommand cmd, string name, object value)
+        {
+            IDbDataParameter param = cmd.CreateParameter();
+            param.ParameterName = name;
+            param.Value = value;
+            cmd.Parameters.Add(param);
+        }
     }
 }

@@ -84,6 +84,32 @@ namespace QueryObject.Core.Data.Imp.Test
             AssertProducts(new[] { named, unnamed }, products);
         }
 
+        [TestMethod]
+        public void CriteriaTest()
+        {
+            var c = new SqliteConnection(_connectionString);
+            ProductRepository r = new ProductRepository(c, new QueryFactory(c));
+            r.Add(NewProduct("Cherry", "Red fruit", 4.00m));
+            r.Add(NewProduct("Banana", "Yellow fruit", 1.10m));
+            r.Add(NewProduct("Apple", "Red fruit", 7.50m));
+            r.Add(NewProduct("Date", "Brown fruit", 0.80m));
+
+            var s = r.CreateQuery<ProductSearch>();
+            CollectionAssert.AreEqual(new[] { "Apple", "Banana", "Cherry", "Date" }, Names(s));
+            s.Sort = ProductSearchSort.UnitPrice;
+            CollectionAssert.AreEqual(new[] { "Date", "Banana", "Cherry", "Apple" }, Names(s));
+            s.MinimumPrice = 1.10m;
+            s.MaximumPrice = 4.00m;
+            CollectionAssert.AreEqual(new[] { "Banana", "Cherry" }, Names(s));
+            s.Description = "Red";
+            CollectionAssert.AreEqual(new[] { "Cherry" }, Names(s));
+        }
+
+        private static string[] Names(ProductSearch s)
+        {
+            return s.Execute().Select(p => p.Name).ToArray();
+        }
+
         private static void AssertProducts(IEnumerable<Product> expected, IEnumerable<Product> actual)
         {
             CollectionAssert.AreEquivalent(expected.Select(Format).ToList(), actual.Select(Format).ToList());

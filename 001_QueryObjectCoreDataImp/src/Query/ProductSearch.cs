@@ -51,14 +51,26 @@ namespace QueryObject.Core.Data.Imp.Query
         protected override IDbCommand GetCommand()
         {
             IDbCommand cmd = _conn.CreateCommand();
-            // Only Name filters; Description, the price bounds and Sort are stored but never reach
-            // the SQL.
             cmd.CommandText = "select * from [Product] where p_name like @name";
             IDbDataParameter param = cmd.CreateParameter();
             param.ParameterName = "@name";
             // A null name becomes "%%", which matches every non-null p_name.
             param.Value = "%" + _name + "%";
             cmd.Parameters.Add(param);
+            // A null description matches every row likewise, since Add never stores null.
+            cmd.CommandText += " and p_description like @description";
+            AddParameter(cmd, "@description", "%" + _description + "%");
+            if (_minimumPrice.HasValue)
+            {
+                cmd.CommandText += " and p_unitprice >= @minimumPrice";
+                AddParameter(cmd, "@minimumPrice", _minimumPrice.Value);
+            }
+            if (_maximumPrice.HasValue)
+            {
+                cmd.CommandText += " and p_unitprice <= @maximumPrice";
+                AddParameter(cmd, "@maximumPrice", _maximumPrice.Value);
+            }
+            cmd.CommandText += _sort == ProductSearchSort.UnitPrice ? " order by p_unitprice" : " order by p_name";
             return cmd;
         }
 
