@@ -15,7 +15,7 @@ namespace QueryObject.Core.Data.Imp
         /// </summary>
         public void Add(Product item)
         {
-            IDbCommand cmd = _conn.CreateCommand();
+            using IDbCommand cmd = _conn.CreateCommand();
             
             cmd.CommandText = 
                 "insert into [Product](p_id,p_name,p_description,p_unitprice)" +

@@ -22,13 +22,18 @@ namespace QueryObject.Core.Data.Imp
             _conn.Open();
             TResult result;
             
-            using (var tx = _conn.BeginTransaction())
+            try
             {
-                result = func(tx);
-                tx.Commit();
+                using (var tx = _conn.BeginTransaction())
+                {
+                    result = func(tx);
+                    tx.Commit();
+                }
             }
-            
-            _conn.Close();
+            finally
+            {
+                _conn.Close();
+            }
             
             return result;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -82,6 +83,8 @@ namespace QueryObject.Core.Data.Imp.Test
             unnamed.Name = string.Empty;
             unnamed.Description = string.Empty;
             AssertProducts(new[] { named, unnamed }, products);
+            Assert.ThrowsExactly<SqliteException>(() => r.Add(named));
+            Assert.AreEqual(ConnectionState.Closed, c.State);
         }
 
         [TestMethod]

@@ -18,7 +18,7 @@ namespace QueryObject.Core.Data.Imp.Query
         /// </summary>
         public override TResult Execute()
         {
-            var cmd = GetCommand();
+            using var cmd = GetCommand();
             return
                 Transact((tx) =>
                 {
