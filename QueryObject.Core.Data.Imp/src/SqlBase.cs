@@ -40,15 +40,14 @@ namespace QueryObject.Core.Data.Imp
         
         protected virtual void Transact(Action<IDbTransaction> action)
         {
-            Func<IDbTransaction,bool> function = 
-                    (tx) =>
-                    {
-                        action(tx);
-                        return false;
-                    };
-                    
             // The false result is discarded; it only lets the action reuse the generic path.
-            Transact(function);
+            Transact(
+                (tx) =>
+                {
+                    action(tx);
+                    return false;
+                }
+            );
         }
 
         protected static void AddParameter(IDbCommand cmd, string name, object value)

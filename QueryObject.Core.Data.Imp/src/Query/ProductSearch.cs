@@ -86,8 +86,7 @@ namespace QueryObject.Core.Data.Imp.Query
             {
                 while (dr.Read())
                 {
-                    Product p = GetFromReader(dr);
-                    products.Add(p);
+                    products.Add(GetFromReader(dr));
                 }
             }
             
